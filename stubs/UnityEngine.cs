@@ -36,8 +36,9 @@ namespace UnityEngine {
 		}
 		public void SetActive (bool value) { activeSelf = value; }
 		public T AddComponent<T> () where T : Component, new () {
-			components.Add (new T { gameObject = this });
-			return (T)components.Last ();
+			T component = new T { gameObject = this };
+			components.Add (component);
+			return component;
 		}
 		public T GetComponent<T> () where T : class { return components.OfType<T> ().FirstOrDefault (); }
 		public void SendMessage (string methodName, object value) {
@@ -136,7 +137,8 @@ namespace UnityEngine {
 			public float wait;
 			public void Step () {
 				routines.Remove (this);
-				if (steps.MoveNext ()) routines.Add (this);
+				if (!steps.MoveNext ()) return;
+				routines.Add (this);
 				wait = steps.Current is WaitForSeconds delay ? delay.seconds : 0;
 			}
 		}
