@@ -20,10 +20,10 @@ public class GAMEStates : MonoBehaviour {
 	public static bool ispauseActive;
 	bool isfail;
 	bool iscom;
-	int counter1=0;
+	int resultDelay=0;
 	// Use this for initialization
 	void Start () {
-		counter1 = 0;
+		resultDelay = 0;
 		
 	}
 
@@ -32,11 +32,11 @@ public class GAMEStates : MonoBehaviour {
 	void Update () {
 		// Zero means idle; isfailed or isfinish sets it to 1, and the panel shows when it reaches
 		// 30, about 29 frames later.
-		if (counter1 > 0) {
-			counter1 ++;
-			if(counter1 == 30)
+		if (resultDelay > 0) {
+			resultDelay ++;
+			if(resultDelay == 30)
 			{
-				counter1 = 0;
+				resultDelay = 0;
 				ispauseActive = true;
 
 				if(isfail)
@@ -131,11 +131,11 @@ public class GAMEStates : MonoBehaviour {
 	public void isfailed()
 	{
 		// The counter guard makes repeated fail or finish calls during the delay do nothing.
-		if (counter1 == 0) {
+		if (resultDelay == 0) {
 
 			Canvasbtn.SetActive (false);
 			butttons.SetActive(false);
-			counter1 = 1;
+			resultDelay = 1;
 			isfail = true;
 				}
 
@@ -152,7 +152,7 @@ public class GAMEStates : MonoBehaviour {
 			PlayerPrefs.SetInt("locii",3);
 				}
 
-		if (counter1 == 0) {
+		if (resultDelay == 0) {
 			// Stores the highest build index finished in "opl", except in Level30.
 			if (Application.loadedLevelName != "Level30") {
 
@@ -160,7 +160,7 @@ public class GAMEStates : MonoBehaviour {
 				PlayerPrefs.SetInt("opl",Application.loadedLevel);
 
 			} 
-			counter1 = 1;
+			resultDelay = 1;
 			iscom=true;
 			Canvasbtn.SetActive (false);
 						butttons.SetActive(false);
