@@ -56,9 +56,9 @@ public class GAMEStates : MonoBehaviour {
 		
 
 		} 
-		else {
-					// While not paused, volume and time scale return to normal every frame,
-					// undoing the 0.1 slowdown set by CompletePoint.
+		else if (resultDelay == 0) {
+					// While not paused and no result is pending, volume and time scale return to
+					// normal every frame, so CompletePoint's 0.1 slowdown holds through a result.
 					AudioListener.volume = 1f;
 
 				

@@ -105,7 +105,7 @@ public class Jobs {
 		Frames (1);
 		Assert.True (states.complete.activeSelf && !states.failed.activeSelf);
 		Assert.False (horse.gameObject.GetComponent<Rigidbody> ().isKinematic);
-		Engine.Frame (0.05f);
+		Engine.Frame (4.6f);
 		Assert.True (horse.gameObject.GetComponent<Rigidbody> ().isKinematic);
 	}
 
